@@ -17,7 +17,7 @@ namespace BriviTia
         private const string _xmlRootStartTag = "<{0} type=\"{1}\">";
         private const string _xmlStartTag =  "<{0}>";
         private const string _xmlEndTag = "</{0}>";
-        private const string _systemType = "CommonLanguageRuntimeLibrary";
+        private static readonly string _systemType = typeof(string).Module.ScopeName;
 
         public static string Error(Exception exception)
         {

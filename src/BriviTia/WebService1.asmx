@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="WebService1.asmx.cs" Class="BriviTia.DalvatixNeftRtgsService" %>
