@@ -61,7 +61,7 @@ namespace BriviTia
 
             // LOG DIR
 
-            LogFileName = LogFileName + "\\NEFTRTGS-ACVALLog";
+            LogFileName = LogFileName + System.IO.Path.DirectorySeparatorChar + "NEFTRTGS-ACVALLog";
             ProcessOutWardTransaction NEFTObj = new ProcessOutWardTransaction(LogFileName);
             try
             {

@@ -72,7 +72,7 @@ namespace BriviTia
                 }
             }
             
-            LogPath = LogPath + "\\NEFTRTGS-TRANPOSTLog";
+            LogPath = LogPath + System.IO.Path.DirectorySeparatorChar + "NEFTRTGS-TRANPOSTLog";
             ProcessOutWardTransaction objLogFile = new ProcessOutWardTransaction(LogPath);
 
             //***************End of Log File********************//

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Xunit;
+
+namespace BriviTia.Tests
+{
+    public class AccountValidationTests
+    {
+        private static Dictionary<string, string> Request(string RequestDetails)
+        {
+            return new Dictionary<string, string>
+            {
+                { "Identifier", "11" },
+                { "RequestUUID", "0001100200300" },
+                { "RequestDetails", RequestDetails },
+                { "RequestDatetime", "2026-12-10 10:00:00" },
+                { "CorporateCode", "CORP1" }
+            };
+        }
+
+        [Fact]
+        public async Task ExistingAccountIsValidAndTheRequestLogged()
+        {
+            string RequestDetails = ServiceClient.Unique("validate-");
+
+            XElement objAnswer = await ServiceClient.Call("AccountValidation", "AccountWrap", Request(RequestDetails));
+
+            Assert.Equal("Y", (string)objAnswer.Element("StatusFlag"));
+            Assert.Equal("0001100200300", (string)objAnswer.Element("RequestUUID"));
+            Assert.Equal("11", (string)objAnswer.Element("Identifier"));
+            Assert.Equal("0001|100200300|Y", ServiceClient.Scalar("select branchcode || '|' || accountid || '|' || statusflag from neftrtgsaccountvalidationtbl where requestdetails = $1", RequestDetails));
+        }
+
+        [Theory]
+        [InlineData("RequestUUID", "", "06")]
+        [InlineData("RequestDetails", "", "14")]
+        [InlineData("RequestDatetime", "", "08")]
+        [InlineData("CorporateCode", "", "09")]
+        [InlineData("RequestUUID", "0001", "03")]
+        [InlineData("RequestUUID", "0001999999999", "02")]
+        public async Task RefusedRequestsAnswerFWithTheirCode(string Field, string Value, string ErrorCode)
+        {
+            Dictionary<string, string> Fields = Request(ServiceClient.Unique("refused-"));
+            Fields[Field] = Value;
+
+            XElement objAnswer = await ServiceClient.Call("AccountValidation", "AccountWrap", Fields);
+
+            Assert.Equal("F", (string)objAnswer.Element("StatusFlag"));
+            Assert.Equal(ErrorCode, (string)objAnswer.Element("ErrorCode"));
+        }
+    }
+}
