@@ -90,13 +90,12 @@ namespace BriviTia.Tests
         {
             Dictionary<string, string> Fields = Posting.Request("100200301", "75");
             Posting.AssertAnswer(await Posting.Send(Fields), "000", "");
-            decimal Before = Posting.Balance("100200301");
 
             Posting.AssertAnswer(await Posting.Send(Fields), "111", "04");
 
             Fields["TransactionId"] = ServiceClient.Unique("TXN");
             Posting.AssertAnswer(await Posting.Send(Fields), "111", "17");
-            Assert.Equal(Before, Posting.Balance("100200301"));
+            Assert.Equal(1L, ServiceClient.Scalar("select count(*) from neftrtgspostingtbl where utrnumber = $1", Fields["UTRNo"]));
         }
     }
 
