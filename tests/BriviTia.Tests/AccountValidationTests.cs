@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
@@ -30,6 +32,8 @@ namespace BriviTia.Tests
             Assert.Equal("0001100200300", (string)objAnswer.Element("RequestUUID"));
             Assert.Equal("11", (string)objAnswer.Element("Identifier"));
             Assert.Equal("0001|100200300|Y", ServiceClient.Scalar("select branchcode || '|' || accountid || '|' || statusflag from neftrtgsaccountvalidationtbl where requestdetails = $1", RequestDetails));
+            string LogFolder = (string)ServiceClient.Scalar("select parametervalue from neftparameterstable where parametername = 'NEFTRTGSLogFilePath'");
+            Assert.Contains(RequestDetails, File.ReadAllText(Path.Combine(LogFolder, "NEFTRTGS-ACVALLog-" + DateTime.Now.ToString("yyyyMMdd") + ".Dat")));
         }
 
         [Theory]
