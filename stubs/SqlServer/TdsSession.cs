@@ -56,22 +56,28 @@ namespace SqlServer
                     BinaryWriter objW = new BinaryWriter(objOut);
                     switch (Type)
                     {
+                        // PRELOGIN: version 16, encryption not supported
                         case 0x12:
                             objW.Write(new byte[] { 0x00, 0, 21, 0, 6, 0x01, 0, 27, 0, 1, 0x02, 0, 28, 0, 1, 0x04, 0, 29, 0, 1, 0xFF, 16, 0, 0, 0, 0, 0, 0x02, 0, 0 });
                             break;
+                        // LOGIN7
                         case 0x10:
                             Login(Payload, objW);
                             break;
+                        // SQL batch, after its ALL_HEADERS
                         case 0x01:
                             int Skip = BitConverter.ToInt32(Payload, 0);
                             Execute(Translate(Encoding.Unicode.GetString(Payload, Skip, Payload.Length - Skip)), objW);
                             break;
+                        // RPC
                         case 0x03:
                             Execute(Translate(Rpc(Payload)), objW);
                             break;
+                        // Transaction manager request
                         case 0x0E:
                             TransactionRequest(BitConverter.ToUInt16(Payload, BitConverter.ToInt32(Payload, 0)), objW);
                             break;
+                        // Attention
                         default:
                             Done(objW, 0x20, 0);
                             break;
