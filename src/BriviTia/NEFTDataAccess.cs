@@ -123,6 +123,10 @@ namespace BriviTia
 
                 throw ex;
             }
+            finally
+            {
+                CloseConnection();
+            }
 
         }
     }

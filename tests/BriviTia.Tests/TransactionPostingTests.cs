@@ -142,4 +142,21 @@ namespace BriviTia.Tests
             Assert.Equal(40m, ServiceClient.Scalar("select transactionamount from neftrtgsofflinetbl where utrnumber = $1", Fields["UTRNo"]));
         }
     }
+
+    // Runs alone, so that the next request takes the connection that the posting gave back to the pool.
+    [Collection("BankStatus")]
+    public class ConnectionReleaseTests
+    {
+        [Fact]
+        public async Task PostingGivesItsConnectionBackAfterItsUpdate()
+        {
+            Dictionary<string, string> Fields = Posting.Request("100200301", "2");
+            DateTime Start = (DateTime)ServiceClient.Scalar("select clock_timestamp()");
+            Posting.AssertAnswer(await Posting.Send(Fields), "000", "");
+
+            Posting.AssertAnswer(await Posting.Send(Fields), "111", "04");
+
+            Assert.Equal(0L, ServiceClient.Scalar("select count(*) from pg_stat_activity where query = 'COMMIT' and state_change > $1", Start));
+        }
+    }
 }
