@@ -9,7 +9,7 @@ namespace BriviTia
     {
         public RespParamForAccountValidation ValidateAccountID(AccountWrap obj)
         {
-            int Identifier = Convert.ToInt32(obj.Identifier);
+            int Identifier = 0;
             string RequestUUID = obj.RequestUUID;
             string RequestDetails = obj.RequestDetails;
             string RequestDatetime = obj.RequestDatetime;
@@ -65,6 +65,7 @@ namespace BriviTia
             ProcessOutWardTransaction NEFTObj = new ProcessOutWardTransaction(LogFileName);
             try
             {
+                Identifier = Convert.ToInt32(obj.Identifier);
                 str = "----------------------------------------------------------------------------------------------------------";
                 NEFTObj.WriteLog(NEFTObj.LOGFILENAME, str);
 

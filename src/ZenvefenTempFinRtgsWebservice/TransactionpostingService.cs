@@ -10,15 +10,15 @@ namespace BriviTia
 
         public RespParamForTransPosting TransactionPosting(TransactionWrap obj)
         {
-            int Identifier = Convert.ToInt32(obj.Identifier);
+            int Identifier = 0;
             string RequestUUID = obj.RequestUUID;
             string TransactionId = obj.TransactionId;
             string RequestDatetime = obj.RequestDatetime;
             string CorporateCode = obj.CorporateCode;
-            double TransactionAmount = Convert.ToDouble(obj.TransactionAmount);
+            double.TryParse(obj.TransactionAmount, out double TransactionAmount);
             string PaymentMode = obj.PaymentMode;
             string ChequeDate = obj.ChequeDate;
-            string ChequeNumber = obj.ChequeNumber;
+            string ChequeNumber = obj.ChequeNumber ?? "";
             string MicrNumber = obj.MicrNumber;
             string PaymentFlag = obj.PaymentFlag;
             string PaymentType = obj.PaymentType;
@@ -78,6 +78,7 @@ namespace BriviTia
             //***************End of Log File********************//
             try
             {
+                Identifier = Convert.ToInt32(obj.Identifier);
                 objLogFile.WriteLog(objLogFile.LOGFILENAME, "----------------------------------------------------------------------------------------------------------");
                 //************Request For Transaction Posting Method***************************
                 objLogFile.WriteLog(objLogFile.LOGFILENAME, "Request For Transaction Posting Method" + " " + "'" + Identifier + "'" + "," + "'" + RequestUUID + "'" + "," + "'" + TransactionId + "'" + "," +  "'" + RequestDatetime + "'" + "," + "'" + CorporateCode + "'" + "," + "'" + TransactionAmount + "'" + "," + "'" + PaymentMode + "'" + "," + "'" + ChequeDate + "'" + "," + "'" + ChequeNumber + "'" + "," + "'" + MicrNumber + "'" + "," + "'" + PaymentFlag + "'" + "," + "'" + PaymentType + "'" + "," + "'" + UTRNo + "'" + "," + "'" + RemitterIFSC + "'" + "," + "'" + BeneficiaryName + "'" + "," + "'" + RemitterName + "'" + "," + "'" + RemitterAcid + "'");
@@ -189,7 +190,7 @@ namespace BriviTia
 
                 //case5: Checking Validations  For TransactionAmount
 
-                else if ((TransactionAmount.ToString() == "") || (TransactionAmount.ToString() == null))
+                else if (TransactionAmount <= 0)
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;

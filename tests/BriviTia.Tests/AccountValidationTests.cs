@@ -43,6 +43,7 @@ namespace BriviTia.Tests
         [InlineData("CorporateCode", "", "09")]
         [InlineData("RequestUUID", "0001", "03")]
         [InlineData("RequestUUID", "0001999999999", "02")]
+        [InlineData("Identifier", "x", "17")]
         public async Task RefusedRequestsAnswerFWithTheirCode(string Field, string Value, string ErrorCode)
         {
             Dictionary<string, string> Fields = Request(ServiceClient.Unique("refused-"));

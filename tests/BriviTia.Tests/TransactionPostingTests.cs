@@ -71,6 +71,8 @@ namespace BriviTia.Tests
         [InlineData("PaymentFlag", "111", "05")]
         [InlineData("UTRNo", "", "15")]
         [InlineData("RequestUUID", "0001999999999", "02")]
+        [InlineData("TransactionAmount", "", "10")]
+        [InlineData("TransactionAmount", "-5", "10")]
         public async Task RefusedRequestsAnswer111WithTheirCode(string Field, string Value, string ErrorCode)
         {
             Dictionary<string, string> Fields = Posting.Request("100200300", "10");
@@ -80,6 +82,25 @@ namespace BriviTia.Tests
 
             Posting.AssertAnswer(objAnswer, "111", ErrorCode);
             Assert.Equal(ErrorCode, ServiceClient.Scalar("select ErrorCode from NEFTTRtGSTransactionPostingTbl where TransactionId = $1", Fields["TransactionId"]));
+        }
+
+        [Fact]
+        public async Task UnreadableIdentifierIsAnsweredWithAnError()
+        {
+            Dictionary<string, string> Fields = Posting.Request("100200300", "10");
+            Fields["Identifier"] = "x";
+
+            Posting.AssertAnswer(await Posting.Send(Fields), "111", "18");
+        }
+
+        [Fact]
+        public async Task PostingWithoutAChequeNumberIsPosted()
+        {
+            Dictionary<string, string> Fields = Posting.Request("100200301", "3");
+            Fields.Remove("ChequeNumber");
+
+            Posting.AssertAnswer(await Posting.Send(Fields), "000", "");
+            Assert.Equal("000", ServiceClient.Scalar("select Successflag from NEFTTRtGSTransactionPostingTbl where TransactionId = $1", Fields["TransactionId"]));
         }
     }
 
