@@ -33,7 +33,7 @@ namespace BriviTia
 
             bool Result2 = false;
 
-            Account objNEFT = new Account();
+            Account objAccount = new Account();
 
             RespParamForAccountValidation RespObj = new RespParamForAccountValidation();
 
@@ -43,9 +43,9 @@ namespace BriviTia
 
 
 
-            NEFTDataAccess DBCLasseobj = new NEFTDataAccess();
+            NEFTDataAccess objNEFTDataAccess = new NEFTDataAccess();
             Query = "select ParameterValue,parametername  from neftparameterstable where parametername in ('NEFTRTGSLogFilePath','BranchCodeLength')";
-            ParametersData = DBCLasseobj.GetData(Query);
+            ParametersData = objNEFTDataAccess.GetData(Query);
             if (ParametersData.Rows.Count > 0)
             {
                 foreach (DataRow row in ParametersData.Rows)
@@ -62,15 +62,15 @@ namespace BriviTia
             // LOG DIR
 
             LogFileName = LogFileName + System.IO.Path.DirectorySeparatorChar + "NEFTRTGS-ACVALLog";
-            ProcessOutWardTransaction NEFTObj = new ProcessOutWardTransaction(LogFileName);
+            ProcessOutWardTransaction objLogFile = new ProcessOutWardTransaction(LogFileName);
             try
             {
                 Identifier = Convert.ToInt32(obj.Identifier);
                 str = "----------------------------------------------------------------------------------------------------------";
-                NEFTObj.WriteLog(NEFTObj.LOGFILENAME, str);
+                objLogFile.WriteLog(objLogFile.LOGFILENAME, str);
 
                 str = "Request For Account Validation Method" + "'" + Identifier + "','" + RequestUUID + "','" + RequestDetails + "','" + RequestDatetime + "','" + CorporateCode + "'";
-                NEFTObj.WriteLog(NEFTObj.LOGFILENAME, str);
+                objLogFile.WriteLog(objLogFile.LOGFILENAME, str);
 
                 //For Checking of required Parameters.
                 if (RequestUUID.Trim().ToString() == "" || RequestUUID.Trim().ToString() == null)
@@ -140,7 +140,7 @@ namespace BriviTia
 
                     else
                     {
-                        Result2 = objNEFT.AccountValidation(DummyBranchCode, AccountId);
+                        Result2 = objAccount.AccountValidation(DummyBranchCode, AccountId);
 
                         if (Result2 == true)
                         {
@@ -157,17 +157,17 @@ namespace BriviTia
                     }
                 }
 
-                Result1 = objNEFT.CreateEntryInAccountValidation(RespObj.Identifier, RespObj.RequestUUID, RespObj.RequestDetails, obj.RequestDatetime, RespObj.CorporateCode, DummyBranchCode, AccountId, RespObj.StatusFlag, RespObj.ErrorCode, RespObj.ErrorDescription);
+                Result1 = objAccount.CreateEntryInAccountValidation(RespObj.Identifier, RespObj.RequestUUID, RespObj.RequestDetails, obj.RequestDatetime, RespObj.CorporateCode, DummyBranchCode, AccountId, RespObj.StatusFlag, RespObj.ErrorCode, RespObj.ErrorDescription);
 
                 str = "Response of Account Validation Method send successfully." + " '" + RespObj.Identifier + "','" + RespObj.RequestUUID + "','" + RespObj.RequestDetails + "','" + RespObj.CorporateCode + "','" + RespObj.StatusFlag + "','" + RespObj.ErrorCode + "','" + RespObj.ErrorDescription + "'";
 
-                NEFTObj.WriteLog(NEFTObj.LOGFILENAME, str);
+                objLogFile.WriteLog(objLogFile.LOGFILENAME, str);
 
                 return RespObj;
             }
             catch (Exception ex)
             {
-                NEFTObj.WriteLog(NEFTObj.LOGFILENAME, ex.Message);
+                objLogFile.WriteLog(objLogFile.LOGFILENAME, ex.Message);
 
                 RespObj.StatusFlag = "F";
                 RespObj.ErrorCode = "17";
@@ -175,7 +175,7 @@ namespace BriviTia
 
                 str = "Response of Account Validation Method send successfully." + " '" + RespObj.Identifier + "','" + RespObj.RequestUUID + "','" + RespObj.RequestDetails + "','" + RespObj.CorporateCode + "','" + RespObj.StatusFlag + "','" + RespObj.ErrorCode + "','" + RespObj.ErrorDescription + "'";
 
-                NEFTObj.WriteLog(NEFTObj.LOGFILENAME, str);
+                objLogFile.WriteLog(objLogFile.LOGFILENAME, str);
 
                 return RespObj;
             }
