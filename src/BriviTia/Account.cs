@@ -89,15 +89,15 @@ namespace BriviTia
             SqlParameter[] Parameters = new SqlParameter[]
             {
                 new SqlParameter("@Identifier", Identifier),
-                new SqlParameter("@RequestUUID", (object)RequestUUID ?? string.Empty),
-                new SqlParameter("@RequestDetails", (object)RequestDetails ?? string.Empty),
-                new SqlParameter("@RequestDate", (object)RequestDate ?? string.Empty),
-                new SqlParameter("@CorporateCode", (object)CorporateCode ?? string.Empty),
-                new SqlParameter("@BranchCode", (object)BranchCode ?? string.Empty),
-                new SqlParameter("@AccountId", (object)AccountId ?? string.Empty),
-                new SqlParameter("@StatusFlag", (object)StatusFlag ?? string.Empty),
-                new SqlParameter("@ErrorCode", (object)ErrorCode ?? string.Empty),
-                new SqlParameter("@ErrorDescription", (object)ErrorDescription ?? string.Empty),
+                new SqlParameter("@RequestUUID", RequestUUID ?? string.Empty),
+                new SqlParameter("@RequestDetails", RequestDetails ?? string.Empty),
+                new SqlParameter("@RequestDate", RequestDate ?? string.Empty),
+                new SqlParameter("@CorporateCode", CorporateCode ?? string.Empty),
+                new SqlParameter("@BranchCode", BranchCode ?? string.Empty),
+                new SqlParameter("@AccountId", AccountId ?? string.Empty),
+                new SqlParameter("@StatusFlag", StatusFlag ?? string.Empty),
+                new SqlParameter("@ErrorCode", ErrorCode ?? string.Empty),
+                new SqlParameter("@ErrorDescription", ErrorDescription ?? string.Empty),
                 new SqlParameter("@EntryDateTime", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss tt"))
             };
             tb = obj.GetData(Query, Parameters);
@@ -135,8 +135,8 @@ namespace BriviTia
             str = "exec spNeftRtgsAccountValidation @BranchCode, @AccountId";
             SqlParameter[] Parameters = new SqlParameter[]
             {
-                new SqlParameter("@BranchCode", (object)BranchCode ?? string.Empty),
-                new SqlParameter("@AccountId", (object)AccountId ?? string.Empty)
+                new SqlParameter("@BranchCode", BranchCode ?? string.Empty),
+                new SqlParameter("@AccountId", AccountId ?? string.Empty)
             };
             tb = obj.GetData(str, Parameters);
             if (tb.Rows.Count > 0)

@@ -23,7 +23,7 @@ namespace BriviTia
             string Str = "exec spNeftRtgsSearchBranchCode @BranchCode";
             SqlParameter[] Parameters = new SqlParameter[]
             {
-                new SqlParameter("@BranchCode", (object)DummyBranchCode ?? string.Empty)
+                new SqlParameter("@BranchCode", DummyBranchCode ?? string.Empty)
             };
             tb = obj.GetData(Str, Parameters);
             if (tb.Rows.Count > 0)
