@@ -63,7 +63,6 @@ namespace BriviTia
             }
             catch (System.Exception ex)
             {
-                string sErr = ex.Message;
                 if (objTrans != null) objTrans.Rollback();
                 throw ex;
 
@@ -90,7 +89,6 @@ namespace BriviTia
             }
             catch (System.Exception ex)
             {
-                string sErr = ex.Message;
                 if (objTrans != null) objTrans.Rollback();
                 throw ex;
 
@@ -118,7 +116,6 @@ namespace BriviTia
             }
             catch (System.Exception ex)
             {
-                string sErr = ex.Message;
                 if (objTrans != null) objTrans.Rollback();
 
                 throw ex;

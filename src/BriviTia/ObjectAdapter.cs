@@ -21,8 +21,7 @@ namespace BriviTia
 
         public static string Error(Exception exception)
         {
-            bool b;
-            b = ErrorLogWrite(exception, "ServiceErr");
+            ErrorLogWrite(exception, "ServiceErr");
             if (exception.ToString().Length > 200)
             {
                 return exception.Message.ToString();
@@ -39,9 +38,8 @@ namespace BriviTia
             {
                 string sFileName;
                 string path = "";
-                path = "".ToString();
 
-                sFileName = path + "Log_CoreService" + DateTime.Now.ToString("dd-MMMyyyy") + ".txt"; ;
+                sFileName = path + "Log_CoreService" + DateTime.Now.ToString("dd-MMMyyyy") + ".txt";
                 if (File.Exists(sFileName))
                 {
                     //the file is already there, so do nothing

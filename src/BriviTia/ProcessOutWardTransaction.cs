@@ -10,7 +10,6 @@ namespace BriviTia
 
         public ProcessOutWardTransaction(string LogFileName)
         {
-            LOGFILENAME = LogFileName;
             LOGFILENAME = LogFileName + "-" + DateTime.Now.ToString("yyyyMMdd") + ".Dat";
         }
 
