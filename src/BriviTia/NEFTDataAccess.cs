@@ -122,6 +122,7 @@ namespace BriviTia
             }
             finally
             {
+                objTrans = null;
                 CloseConnection();
             }
 
