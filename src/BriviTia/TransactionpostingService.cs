@@ -543,7 +543,7 @@ namespace BriviTia
                                     {
                                         objLogFile.WriteLog(objLogFile.LOGFILENAME, "Error While Inserting values in NEFTTRtGSTransactionPostingTbl :Calling Transaction Posting Method");
                                         objAUTHCONFIRMPAYMENT.Successflag = "111";
-                                        objAUTHCONFIRMPAYMENT.ErrorCode = "16";
+                                        objAUTHCONFIRMPAYMENT.ErrorCode = "21";
                                         objAUTHCONFIRMPAYMENT.ErrorDescription = "Error While inserting values in transaction log table";
                                         objLogFile.WriteLog(objLogFile.LOGFILENAME, objAUTHCONFIRMPAYMENT.Identifier + "','" + objAUTHCONFIRMPAYMENT.RequestUUID + "','" + objAUTHCONFIRMPAYMENT.TransactionId + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.Successflag + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorDescription + "'");
                                     }
@@ -563,7 +563,7 @@ namespace BriviTia
                                             if (objTransaction.ClientUniqueID != ClientUniqueId)
                                             {
                                                 objAUTHCONFIRMPAYMENT.Successflag = "111";
-                                                objAUTHCONFIRMPAYMENT.ErrorCode = "17";
+                                                objAUTHCONFIRMPAYMENT.ErrorCode = "22";
                                                 objAUTHCONFIRMPAYMENT.ErrorDescription = "Error Duplicate entry found";
                                                 objLogFile.WriteLog(objLogFile.LOGFILENAME, objAUTHCONFIRMPAYMENT.Identifier + "','" + objAUTHCONFIRMPAYMENT.RequestUUID + "','" + objAUTHCONFIRMPAYMENT.TransactionId + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.Successflag + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorDescription + "'");
                                             }
@@ -582,7 +582,7 @@ namespace BriviTia
                                                 else
                                                 {
                                                     objAUTHCONFIRMPAYMENT.Successflag = "111";
-                                                    objAUTHCONFIRMPAYMENT.ErrorCode = "15";
+                                                    objAUTHCONFIRMPAYMENT.ErrorCode = "20";
                                                     objAUTHCONFIRMPAYMENT.ErrorDescription = "Error While Transaction Posting";
                                                     objLogFile.WriteLog(objLogFile.LOGFILENAME, objAUTHCONFIRMPAYMENT.Identifier + "','" + objAUTHCONFIRMPAYMENT.RequestUUID + "','" + objAUTHCONFIRMPAYMENT.TransactionId + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.Successflag + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorDescription + "'");
                                                 }
@@ -594,7 +594,7 @@ namespace BriviTia
                                         else
                                         {
                                             objAUTHCONFIRMPAYMENT.Successflag = "111";
-                                            objAUTHCONFIRMPAYMENT.ErrorCode = "19";
+                                            objAUTHCONFIRMPAYMENT.ErrorCode = "24";
                                             objAUTHCONFIRMPAYMENT.ErrorDescription = "Error While Fetching ClientUID";
                                             objLogFile.WriteLog(objLogFile.LOGFILENAME, objAUTHCONFIRMPAYMENT.Identifier + "','" + objAUTHCONFIRMPAYMENT.RequestUUID + "','" + objAUTHCONFIRMPAYMENT.TransactionId + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.Successflag + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorDescription + "'");
                                         }
@@ -619,7 +619,7 @@ namespace BriviTia
             catch (Exception ex)
             {
                 objAUTHCONFIRMPAYMENT.Successflag = "111";
-                objAUTHCONFIRMPAYMENT.ErrorCode = "18";
+                objAUTHCONFIRMPAYMENT.ErrorCode = "23";
                 objAUTHCONFIRMPAYMENT.ErrorDescription = ex.Message;
                 objLogFile.WriteLog(objLogFile.LOGFILENAME, "Failed To send Response of Transaction Posting  Method" + " " + "'" + objAUTHCONFIRMPAYMENT.Identifier + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.RequestUUID + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.TransactionId + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ClientUniqueID + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.CorporateCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.Successflag + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorCode + "'" + "," + "'" + objAUTHCONFIRMPAYMENT.ErrorDescription + "'");
                 return objAUTHCONFIRMPAYMENT;

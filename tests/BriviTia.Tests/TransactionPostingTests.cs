@@ -90,7 +90,7 @@ namespace BriviTia.Tests
             Dictionary<string, string> Fields = Posting.Request("100200300", "10");
             Fields["Identifier"] = "x";
 
-            Posting.AssertAnswer(await Posting.Send(Fields), "111", "18");
+            Posting.AssertAnswer(await Posting.Send(Fields), "111", "23");
         }
 
         [Fact]
@@ -115,7 +115,7 @@ namespace BriviTia.Tests
             Posting.AssertAnswer(await Posting.Send(Fields), "111", "04");
 
             Fields["TransactionId"] = ServiceClient.Unique("TXN");
-            Posting.AssertAnswer(await Posting.Send(Fields), "111", "17");
+            Posting.AssertAnswer(await Posting.Send(Fields), "111", "22");
             Assert.Equal(1L, ServiceClient.Scalar("select count(*) from neftrtgspostingtbl where utrnumber = $1", Fields["UTRNo"]));
         }
     }
