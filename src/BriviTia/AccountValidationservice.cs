@@ -73,7 +73,7 @@ namespace BriviTia
                 objLogFile.WriteLog(objLogFile.LOGFILENAME, str);
 
                 //For Checking of required Parameters.
-                if (RequestUUID.Trim().ToString() == "" || RequestUUID.Trim().ToString() == null)
+                if (RequestUUID == null || RequestUUID.Trim().ToString() == "")
                 {
                     RespObj.Identifier = Identifier;
                     RespObj.RequestUUID = RequestUUID;
@@ -83,7 +83,7 @@ namespace BriviTia
                     RespObj.ErrorCode = "06";
                     RespObj.ErrorDescription = "RequestUUID is Invalid.";
                 }
-                else if (RequestDetails.Trim().ToString() == "" || RequestDetails.Trim().ToString() == null)
+                else if (RequestDetails == null || RequestDetails.Trim().ToString() == "")
                 {
                     RespObj.Identifier = Identifier;
                     RespObj.RequestUUID = RequestUUID;
@@ -93,7 +93,7 @@ namespace BriviTia
                     RespObj.ErrorCode = "14";
                     RespObj.ErrorDescription = "RequestDetails is Invalid.";
                 }
-                else if (RequestDatetime.Trim().ToString() == "" || RequestDatetime.Trim().ToString() == null)
+                else if (RequestDatetime == null || RequestDatetime.Trim().ToString() == "")
                 {
                     RespObj.Identifier = Identifier;
                     RespObj.RequestUUID = RequestUUID;
@@ -104,7 +104,7 @@ namespace BriviTia
                     RespObj.ErrorDescription = "Request DateTime is Invalid.";
                 }
 
-                else if (CorporateCode.Trim().ToString() == "" || CorporateCode.Trim().ToString() == null)
+                else if (CorporateCode == null || CorporateCode.Trim().ToString() == "")
                 {
                     RespObj.Identifier = Identifier;
                     RespObj.RequestUUID = RequestUUID;

@@ -93,7 +93,7 @@ namespace BriviTia
                 //create instance
                 object _object = Activator.CreateInstance(Type.GetType(Classname));
 
-                XmlNodeList nodes = doc.SelectNodes("/" + doc.DocumentElement.ParentNode.ChildNodes[1].Name);
+                XmlNodeList nodes = doc.SelectNodes("/" + doc.DocumentElement.Name);
 
                 foreach (XmlNode node in nodes.Item(0).ChildNodes)
                 {

@@ -37,8 +37,8 @@ namespace BriviTia
                 if (RequestUUID.Trim().Length > BranchCodeLength)
                 {
                     CorporateCode = "";
-                    BranchCode = RequestUUID.Substring(0, BranchCodeLength);
-                    AccountId = RequestUUID.Substring(BranchCodeLength,RequestUUID.Trim().Length-BranchCodeLength);
+                    BranchCode = RequestUUID.Trim().Substring(0, BranchCodeLength);
+                    AccountId = RequestUUID.Trim().Substring(BranchCodeLength,RequestUUID.Trim().Length-BranchCodeLength);
                 }
                 else
                 {

@@ -23,7 +23,7 @@ namespace BriviTia
             string PaymentFlag = obj.PaymentFlag;
             string PaymentType = obj.PaymentType;
             string UTRNo = obj.UTRNo;
-            string RemitterIFSC = obj.RemitterIFSC;
+            string RemitterIFSC = obj.RemitterIFSC ?? "";
             string BeneficiaryName = obj.BeneficiaryName;
             string RemitterName = obj.RemitterName;
             string RemitterAcid = obj.RemitterAcid;
@@ -91,7 +91,7 @@ namespace BriviTia
                 objAUTHCONFIRMPAYMENT.ClientUniqueID = "";
 
 
-                if ((RequestUUID.Trim().ToString() == "") || (RequestUUID.Trim().ToString() == null))
+                if ((RequestUUID == null) || (RequestUUID.Trim().ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -115,7 +115,7 @@ namespace BriviTia
 
                 //case2: Checking Validations  for TransactionID
 
-                else if ((TransactionId.Trim().ToString() == "") || (TransactionId.Trim().ToString() == null))
+                else if ((TransactionId == null) || (TransactionId.Trim().ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -140,7 +140,7 @@ namespace BriviTia
 
                 //case3: Checking Validations  For Request Datetime
 
-                else if ((RequestDatetime.Trim().ToString() == "") || (RequestDatetime.Trim().ToString() == null))
+                else if ((RequestDatetime == null) || (RequestDatetime.Trim().ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -165,7 +165,7 @@ namespace BriviTia
 
                 //case4: Checking Validations  for CorporateCode
 
-                else if ((CorporateCode.Trim().ToString() == "") || (CorporateCode.Trim().ToString() == null))
+                else if ((CorporateCode == null) || (CorporateCode.Trim().ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -215,7 +215,7 @@ namespace BriviTia
 
                 //case6: Checking Validations  for PaymentMode
 
-                else if ((PaymentMode.ToString() == "") || (PaymentMode.ToString() == null))
+                else if ((PaymentMode == null) || (PaymentMode.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -241,7 +241,7 @@ namespace BriviTia
 
                 //case7: Checking Validations  for PaymentFlag
 
-                else if ((PaymentFlag.ToString() == "") || (PaymentFlag.ToString() == null))
+                else if ((PaymentFlag == null) || (PaymentFlag.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -267,7 +267,7 @@ namespace BriviTia
 
                 //case8: Checking Validations  for PaymentType
 
-                else if ((PaymentType.ToString() == "") || (PaymentType.ToString() == null))
+                else if ((PaymentType == null) || (PaymentType.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -294,7 +294,7 @@ namespace BriviTia
 
                 //case9: Checking Validations  for UTRNumber
 
-                else if ((UTRNo.ToString() == "") || (UTRNo.ToString() == null))
+                else if ((UTRNo == null) || (UTRNo.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -344,7 +344,7 @@ namespace BriviTia
 
                 //case11: Checking Validations  For BeneficiaryName
 
-                else if ((BeneficiaryName.ToString() == "") || (BeneficiaryName.ToString() == null))
+                else if ((BeneficiaryName == null) || (BeneficiaryName.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -369,7 +369,7 @@ namespace BriviTia
 
                 //case12: Checking Validations  For RemitterName
 
-                else if ((RemitterName.ToString() == "") || (RemitterName.ToString() == null))
+                else if ((RemitterName == null) || (RemitterName.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;
@@ -394,7 +394,7 @@ namespace BriviTia
 
                 //Case13: Checking Validations  For RemitterAcid
 
-                else if ((RemitterAcid.ToString() == "") || (RemitterAcid.ToString() == null))
+                else if ((RemitterAcid == null) || (RemitterAcid.ToString() == ""))
                 {
                     objAUTHCONFIRMPAYMENT.Identifier = Identifier;
                     objAUTHCONFIRMPAYMENT.RequestUUID = RequestUUID;

@@ -54,5 +54,31 @@ namespace BriviTia.Tests
             Assert.Equal("F", (string)objAnswer.Element("StatusFlag"));
             Assert.Equal(ErrorCode, (string)objAnswer.Element("ErrorCode"));
         }
+
+        [Fact]
+        public async Task MissingRequestUUIDIsRefusedWithItsCodeAndLogged()
+        {
+            string RequestDetails = ServiceClient.Unique("missing-");
+            Dictionary<string, string> Fields = Request(RequestDetails);
+            Fields["RequestUUID"] = null;
+
+            XElement objAnswer = await ServiceClient.Call("AccountValidation", "AccountWrap", Fields);
+
+            Assert.Equal("06", (string)objAnswer.Element("ErrorCode"));
+            Assert.Equal("F|06", ServiceClient.Scalar("select statusflag || '|' || errorcode from neftrtgsaccountvalidationtbl where requestdetails = $1", RequestDetails));
+        }
+
+        [Theory]
+        [InlineData("", "0001100200300")]
+        [InlineData("<?xml version=\"1.0\"?>", "  0001100200300")]
+        public async Task AccountIsFoundWithoutADeclarationOrAfterLeadingSpaces(string Declaration, string RequestUUID)
+        {
+            Dictionary<string, string> Fields = Request(ServiceClient.Unique("validate-"));
+            Fields["RequestUUID"] = RequestUUID;
+
+            XElement objAnswer = await ServiceClient.Call("AccountValidation", "AccountWrap", Fields, Declaration);
+
+            Assert.Equal("Y", (string)objAnswer.Element("StatusFlag"));
+        }
     }
 }

@@ -18,13 +18,14 @@ namespace BriviTia.Tests
         private const string DatabaseConnection = "Host=127.0.0.1;Port=5432;Database=brivitia;Username=brivitia;Password=brivitia";
         private static readonly HttpClient objHttp = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
 
-        // Sends the request whose root element carries type=Method and whose children are Fields; gives back the decrypted answer.
-        public static async Task<XElement> Call(string Method, string Root, IDictionary<string, string> Fields)
+        // Sends the request whose root element carries type=Method and whose children are Fields (a null value leaves its field out),
+        // after Declaration; gives back the decrypted answer.
+        public static async Task<XElement> Call(string Method, string Root, IDictionary<string, string> Fields, string Declaration = "<?xml version=\"1.0\"?>")
         {
             CryptoMain objCrypto = new CryptoMain();
-            XElement objRequest = new XElement(Root, new XAttribute("type", Method), Fields.Select(objField => new XElement(objField.Key, objField.Value)));
+            XElement objRequest = new XElement(Root, new XAttribute("type", Method), Fields.Where(objField => objField.Value != null).Select(objField => new XElement(objField.Key, objField.Value)));
             string Envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                + new XElement(XName.Get(Method, "http://tempuri.org/"), new XElement(XName.Get("strXml", "http://tempuri.org/"), objCrypto.Encryption("<?xml version=\"1.0\"?>" + objRequest)))
+                + new XElement(XName.Get(Method, "http://tempuri.org/"), new XElement(XName.Get("strXml", "http://tempuri.org/"), objCrypto.Encryption(Declaration + objRequest)))
                 + "</soap:Body></soap:Envelope>";
             HttpRequestMessage objMessage = new HttpRequestMessage(HttpMethod.Post, ServiceUrl) { Content = new StringContent(Envelope, Encoding.UTF8, "text/xml") };
             objMessage.Headers.Add("SOAPAction", "\"http://tempuri.org/" + Method + "\"");

@@ -70,6 +70,7 @@ namespace BriviTia.Tests
         [Theory]
         [InlineData("PaymentFlag", "111", "05")]
         [InlineData("UTRNo", "", "15")]
+        [InlineData("UTRNo", null, "15")]
         [InlineData("RequestUUID", "0001999999999", "02")]
         [InlineData("TransactionAmount", "", "10")]
         [InlineData("TransactionAmount", "-5", "10")]
@@ -132,6 +133,7 @@ namespace BriviTia.Tests
             Fields["TransactionId"] = ServiceClient.Unique("TXN");
             Fields["UTRNo"] = ServiceClient.Unique("UTR");
             Fields["PaymentType"] = "TRANSFER";
+            Fields["RemitterIFSC"] = null;
             Posting.AssertAnswer(await Posting.Send(Fields), "000", "");
         }
     }
